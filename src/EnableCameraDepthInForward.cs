@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Camera))]
+
+public class EnableCameraDepthInForward : MonoBehaviour 
+{
+	// Use this for initialization
+	private void Start () 
+	{
+		Set();
+	}
+
+	private void Set () 
+	{
+		if(camera.depthTextureMode == DepthTextureMode.None)
+		{
+			camera.depthTextureMode = DepthTextureMode.Depth;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+public enum FlurryAdPlace
+{
+	Top = 0,
+	Bottom = 1,
+	Fullscreen = 2,
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members, so it reacts to no events.
+/// </summary>
+public class FlurryiOSEventListener : MonoBehaviour
+{
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RTMaker : MonoBehaviour
+{
+	public Texture rt;
+
+	private void OnRenderImage (RenderTexture src, RenderTexture dest)
+	{
+		rt = src;
+	}
+}
