@@ -220,7 +220,7 @@ public class PlayGameServicesAdapter : BaseGameCenterAdapter<PlayGameServicesAda
                 result = "YOUR_LEADERBOARD_ID_1";
                 break;
             case "crystalhit.leaderboard.2":
-                result = "YOUR_LEADERBOARD_ID_1";
+                result = "YOUR_LEADERBOARD_ID_2";
                 break;
             default:
                 Debug.LogWarning("BAD ANDROID (iosID) LEADERBOARD ID PASSED. " + iosID);
@@ -231,7 +231,7 @@ public class PlayGameServicesAdapter : BaseGameCenterAdapter<PlayGameServicesAda
     }
 
     /// <summary>
-    /// Only achievements 1 to 5 are mapped; any other id becomes an empty string.
+    /// Only achievements 1 to 6 are mapped; any other id becomes an empty string.
     /// </summary>
     private string GetAchievementIDFromIOS(string iosID)
     {
@@ -253,6 +253,9 @@ public class PlayGameServicesAdapter : BaseGameCenterAdapter<PlayGameServicesAda
                 break;
             case "crystalhit.achievement.5":
                 result = "YOUR_ACHIEVEMENT_ID_5";
+                break;
+            case "crystalhit.achievement.6":
+                result = "YOUR_ACHIEVEMENT_ID_6";
                 break;
             default:
                 Debug.LogWarning("BAD IOS ACHIEVEMENT ID PASSED.");

@@ -49,7 +49,7 @@ public class SoundController : MonoBehaviour
 
     }
 
-    public void PlaySound(string name, bool checkIsPlaying)
+    public void PlaySound(string name, bool checkIsPlaying = false)
     {
         if (SettingsController.Instance.SettingsData.IsSoundEnabled)
         {

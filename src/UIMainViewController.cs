@@ -1,4 +1,5 @@
 using UnityEngine;
+using Common.Util;
 
 public class UIMainViewController : ViewController
 {

@@ -1,0 +1,222 @@
+// Stand-in for the Unity engine's physics: rigidbodies moved by velocity under gravity, axis-aligned
+// box colliders swept so that fast bodies don't pass through, plain stop-and-hand-on contacts, and
+// the collision and trigger messages. No Unity source copied.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum ForceMode { Force }
+
+	public class Rigidbody : Component
+	{
+		private Vector3 _velocity;
+		private bool _isKinematic;
+
+		public float mass = 1;
+		public bool useGravity = true;
+
+		/// <summary>A kinematic body has zero velocity.</summary>
+		public Vector3 velocity
+		{
+			get { return _isKinematic ? Vector3.zero : _velocity; }
+			set { _velocity = value; }
+		}
+
+		public bool isKinematic
+		{
+			get { return _isKinematic; }
+			set { _isKinematic = value; _velocity = Vector3.zero; }
+		}
+
+		/// <summary>As ForceMode.Force: the velocity gains force / mass over one physics step.</summary>
+		public void AddForce(Vector3 force)
+		{
+			if (!_isKinematic)
+			{
+				_velocity += force / mass * Time.fixedDeltaTime;
+			}
+		}
+	}
+
+	public class Collider : Component
+	{
+		public bool isTrigger;
+		public bool enabled = true;
+
+		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
+
+		internal virtual Vector3 Extents { get { return Vector3.zero; } }
+		internal virtual Vector3 Center { get { return Vector3.zero; } }
+
+		internal Vector3 Min(Vector3 offset) { return transform.position + Center + offset - Extents; }
+		internal Vector3 Max(Vector3 offset) { return transform.position + Center + offset + Extents; }
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center;
+		public Vector3 size = Vector3.one;
+
+		internal override Vector3 Extents { get { return size / 2; } }
+		internal override Vector3 Center { get { return center; } }
+	}
+
+	public class SphereCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f;
+
+		internal override Vector3 Extents { get { return new Vector3(radius, radius, radius); } }
+		internal override Vector3 Center { get { return center; } }
+	}
+
+	public class CharacterController : Collider
+	{
+		public float radius = 0.5f;
+		public float height = 2;
+
+		internal override Vector3 Extents { get { return new Vector3(radius, height / 2, radius); } }
+
+		/// <summary>Moves by speed over this frame's time; plain, without slopes or steps.</summary>
+		public bool SimpleMove(Vector3 speed)
+		{
+			transform.position += speed * Time.deltaTime;
+			return true;
+		}
+	}
+
+	public class Collision
+	{
+		public Collider collider;
+		public Vector3 relativeVelocity;
+
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
+		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+	}
+
+	internal static class Physics
+	{
+		private static readonly Vector3 Gravity = new Vector3(0, -9.81f, 0);
+		private const float SubStep = 0.05f;
+		private const float HandOnSpeed = 0.5f;
+		private const float TouchGap = 0.02f;
+
+		private static HashSet<Tuple<Collider, Collider>> _contacts = new HashSet<Tuple<Collider, Collider>>();
+		private static HashSet<Tuple<Collider, Collider>> _triggers = new HashSet<Tuple<Collider, Collider>>();
+
+		internal static void Reset()
+		{
+			_contacts.Clear();
+			_triggers.Clear();
+		}
+
+		private static bool Overlap(Collider a, Vector3 offset, Collider b, float gap)
+		{
+			Vector3 aMin = a.Min(offset), aMax = a.Max(offset), bMin = b.Min(Vector3.zero), bMax = b.Max(Vector3.zero);
+			return aMin.x < bMax.x + gap && aMax.x > bMin.x - gap && aMin.y < bMax.y + gap && aMax.y > bMin.y - gap && aMin.z < bMax.z + gap && aMax.z > bMin.z - gap;
+		}
+
+		private static Tuple<Collider, Collider> Pair(Collider a, Collider b)
+		{
+			return a.GetHashCode() < b.GetHashCode() ? Tuple.Create(a, b) : Tuple.Create(b, a);
+		}
+
+		internal static void Step(float dt)
+		{
+			List<Collider> colliders = Host.ActiveObjects().SelectMany(go => go.components).OfType<Collider>().Where(c => c.enabled).ToList();
+			Dictionary<Tuple<Collider, Collider>, Vector3> hits = new Dictionary<Tuple<Collider, Collider>, Vector3>();
+			HashSet<Tuple<Collider, Collider>> triggers = new HashSet<Tuple<Collider, Collider>>();
+
+			foreach (Rigidbody body in Host.ActiveObjects().SelectMany(go => go.components).OfType<Rigidbody>().Where(b => !b.isKinematic).ToList())
+			{
+				if (body.useGravity)
+				{
+					body.velocity += Gravity * dt;
+				}
+				Collider own = body.GetComponent<Collider>();
+				Vector3 move = body.velocity * dt;
+				if (own == null || !own.enabled)
+				{
+					body.transform.position += move;
+					continue;
+				}
+				List<Collider> others = colliders.Where(c => c.gameObject != body.gameObject && !c.destroyed).ToList();
+				List<Collider> blockers = others.Where(c => !c.isTrigger && !own.isTrigger && !Overlap(own, Vector3.zero, c, 0)).ToList();
+				int steps = Math.Min(1000, Math.Max(1, (int)Math.Ceiling(move.magnitude / SubStep)));
+				Vector3 offset = Vector3.zero;
+				for (int i = 1; i <= steps; i++)
+				{
+					Vector3 next = move * ((float)i / steps);
+					Collider hit = blockers.FirstOrDefault(c => Overlap(own, next, c, 0));
+					foreach (Collider t in others.Where(c => (c.isTrigger || own.isTrigger) && Overlap(own, next, c, 0)))
+					{
+						triggers.Add(Pair(own, t));
+					}
+					if (hit != null)
+					{
+						Rigidbody struck = hit.attachedRigidbody;
+						Vector3 relative = body.velocity - (struck != null ? struck.velocity : Vector3.zero);
+						hits[Pair(own, hit)] = relative;
+						if (struck != null && !struck.isKinematic && body.velocity.magnitude > HandOnSpeed)
+						{
+							struck.velocity += body.velocity * (body.mass / struck.mass);
+						}
+						body.velocity = Vector3.zero;
+						break;
+					}
+					offset = next;
+				}
+				body.transform.position += offset;
+			}
+
+			foreach (Collider a in colliders.Where(c => c.attachedRigidbody != null))
+			{
+				foreach (Collider b in colliders.Where(c => c != a && c.gameObject != a.gameObject && (a.isTrigger || c.isTrigger) && Overlap(a, Vector3.zero, c, 0)))
+				{
+					triggers.Add(Pair(a, b));
+				}
+			}
+
+			HashSet<Tuple<Collider, Collider>> contacts = new HashSet<Tuple<Collider, Collider>>(hits.Keys);
+			foreach (KeyValuePair<Tuple<Collider, Collider>, Vector3> hit in hits.Where(h => !_contacts.Contains(h.Key)))
+			{
+				SendCollision(hit.Key.Item1, hit.Key.Item2, hit.Value);
+				SendCollision(hit.Key.Item2, hit.Key.Item1, hit.Value);
+			}
+			foreach (Tuple<Collider, Collider> pair in _contacts.Where(p => !contacts.Contains(p) && Alive(p) && Overlap(p.Item1, Vector3.zero, p.Item2, TouchGap)))
+			{
+				contacts.Add(pair);
+			}
+			_contacts = contacts;
+
+			HashSet<Tuple<Collider, Collider>> previous = _triggers;
+			_triggers = triggers;
+			foreach (Tuple<Collider, Collider> pair in triggers.Where(p => !previous.Contains(p)))
+			{
+				Host.SendToObject(pair.Item1.gameObject, "OnTriggerEnter", pair.Item2);
+				Host.SendToObject(pair.Item2.gameObject, "OnTriggerEnter", pair.Item1);
+			}
+			foreach (Tuple<Collider, Collider> pair in previous.Where(p => !triggers.Contains(p) && Alive(p)))
+			{
+				Host.SendToObject(pair.Item1.gameObject, "OnTriggerExit", pair.Item2);
+				Host.SendToObject(pair.Item2.gameObject, "OnTriggerExit", pair.Item1);
+			}
+		}
+
+		private static bool Alive(Tuple<Collider, Collider> pair)
+		{
+			return pair.Item1 != null && pair.Item2 != null && pair.Item1.gameObject.activeInHierarchy && pair.Item2.gameObject.activeInHierarchy;
+		}
+
+		private static void SendCollision(Collider to, Collider other, Vector3 relative)
+		{
+			if (to != null && other != null)
+			{
+				Host.SendToObject(to.gameObject, "OnCollisionEnter", new Collision { collider = other, relativeVelocity = relative });
+			}
+		}
+	}
+}
