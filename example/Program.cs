@@ -30,11 +30,6 @@ while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 	}
 	else if (a.Length == 2 && a[0] == "wait" && int.TryParse(a[1], out int frames))
 		Step(frames);
-	else if (a[0] == "dbg")
-	{
-		Console.WriteLine("timeScale " + Time.timeScale + " time " + Time.time);
-		foreach (Rigidbody r in Active<Rigidbody>()) Console.WriteLine("  " + r.transform.parent?.name + "/" + r.name + " " + r.transform.position + " v" + r.velocity + " k" + r.isKinematic);
-	}
 	else if (a.Length == 1 && a[0] == "screen")
 		Print();
 	else if (a.Length > 0)
@@ -56,9 +51,14 @@ static void Step(int frames)
 static void Print()
 {
 	Console.WriteLine("window " + WindowsController.Instance.ActivePath);
-	Console.WriteLine("labels: " + string.Join(" ", Active<UILabel>().Where(l => !string.IsNullOrEmpty(l.text)).Select(l => l.name + "=" + l.text)));
-	Console.WriteLine("sprites: " + string.Join(" ", Active<UISprite>().GroupBy(s => s.spriteName).Select(g => g.Key + (g.Count() > 1 ? "(" + g.Count() + ")" : ""))));
-	Console.WriteLine("buttons: " + string.Join(" ", Active<UIButton>().Select(b => b.name)));
+	List<UIWidget> widgets = Active<UIWidget>().Where(w => w.transform.parent.GetComponent<UIButton>() == null).ToList();
+	Console.WriteLine("labels: " + string.Join(" ", widgets.OfType<UILabel>().Where(l => !string.IsNullOrEmpty(l.text)).Select(Show)));
+	Console.WriteLine("sprites: " + string.Join(" ", widgets.OfType<UISprite>().Select(Show)));
+	Console.WriteLine("buttons: " + string.Join(" ", Active<UIButton>().Select(b =>
+	{
+		List<string> parts = b.GetComponentsInChildren<UIWidget>().Where(w => w.gameObject != b.gameObject).Select(Show).ToList();
+		return b.name + (parts.Count > 0 ? "(" + string.Join(" ", parts) + ")" : "");
+	})));
 	Figure figure = GameController.Instance.CurrentFigure;
 	if (figure != null)
 		Console.WriteLine("figure: " + string.Join(", ", figure.GetComponentsInChildren<Element>().Where(e => !e.IsReported).Select(e =>
@@ -67,4 +67,11 @@ static void Print()
 			return e.name + " " + Math.Round(p.x) + " " + Math.Round(p.y);
 		})));
 	Console.WriteLine("playing: " + string.Join(" ", Active<AudioSource>().Where(s => s.isPlaying).Select(s => s.name)));
+}
+
+/// <summary>A widget's name, its text or a sprite name other than the placeholder, and a tint other than white.</summary>
+static string Show(UIWidget w)
+{
+	string text = w is UILabel l ? "=" + l.text : w is UISprite s && s.spriteName != w.name ? "=" + s.spriteName : "";
+	return w.name + text + (w.color == Color.white ? "" : "[" + Math.Round(w.color.r * 255) + "," + Math.Round(w.color.g * 255) + "," + Math.Round(w.color.b * 255) + "]");
 }

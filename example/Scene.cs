@@ -70,8 +70,13 @@ public static class Scene
 		GameObject ui = Root("UI Root");
 		ui.AddComponent<WindowsController>();
 		foreach (string n in new[] { "Main", "Chapters", "Stages", "Game", "Pause", "Win", "Loose", "Preloader" })
-			if (Window(ui, n, Type.GetType("UI" + n + "ViewController, Game")) is UIWinViewController win)
+		{
+			ViewController view = Window(ui, n, Type.GetType("UI" + n + "ViewController, Game"));
+			if (view is UIWinViewController win)
 				win.ScoresLabel.gameObject.AddComponent<UITweener>();
+			if (view is UIGameViewController hud)
+				hud.TutorialButton.transform.parent = hud.TutorialWidget.transform;
+		}
 
 		foreach (GameObject root in roots)
 			root.SetActive(root != prefabs);

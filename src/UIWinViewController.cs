@@ -151,6 +151,7 @@ public class UIWinViewController : ViewController
 
         // The final total is the stage score plus the ball bonus, and the stars use this total.
         scores = ChapterController.Instance.CurrentStage.Score + GameController.Instance.ScoresForBalls;
+        ScoresLabel.text = scores + string.Empty;
         SwitchStars(GameController.Instance.CheckStars(scores));
 
         // ComputeProgress returns the previous best for this stage; zero is treated as having no

@@ -129,6 +129,7 @@ namespace UnityEngine
 			List<Collider> colliders = Host.ActiveObjects().SelectMany(go => go.components).OfType<Collider>().Where(c => c.enabled).ToList();
 			Dictionary<Tuple<Collider, Collider>, Vector3> hits = new Dictionary<Tuple<Collider, Collider>, Vector3>();
 			HashSet<Tuple<Collider, Collider>> triggers = new HashSet<Tuple<Collider, Collider>>();
+			HashSet<Tuple<Collider, Collider>> touched = new HashSet<Tuple<Collider, Collider>>();
 
 			foreach (Rigidbody body in Host.ActiveObjects().SelectMany(go => go.components).OfType<Rigidbody>().Where(b => !b.isKinematic).ToList())
 			{
@@ -158,14 +159,39 @@ namespace UnityEngine
 					if (hit != null)
 					{
 						Rigidbody struck = hit.attachedRigidbody;
-						Vector3 relative = body.velocity - (struck != null ? struck.velocity : Vector3.zero);
-						hits[Pair(own, hit)] = relative;
-						if (struck != null && !struck.isKinematic && body.velocity.magnitude > HandOnSpeed)
+						Vector3 before = body.velocity;
+						Vector3 given = Vector3.zero;
+						Vector3 relative = before - (struck != null ? struck.velocity : Vector3.zero);
+						Tuple<Collider, Collider> pair = Pair(own, hit);
+						hits[pair] = relative;
+						if (struck != null && !struck.isKinematic && before.magnitude > HandOnSpeed)
 						{
-							struck.velocity += body.velocity * (body.mass / struck.mass);
+							given = before * (body.mass / struck.mass);
+							struck.velocity += given;
 						}
 						body.velocity = Vector3.zero;
-						break;
+						if (!_contacts.Contains(pair) && touched.Add(pair))
+						{
+							SendCollision(own, hit, relative);
+							SendCollision(hit, own, relative);
+						}
+						if (!hit.isTrigger && hit.gameObject.activeInHierarchy)
+						{
+							break;
+						}
+						// The contact broke what was struck (it became a trigger or went away): the mover goes on.
+						hits.Remove(pair);
+						blockers.Remove(hit);
+						if (struck != null)
+						{
+							struck.velocity -= given;
+						}
+						if (body.velocity == Vector3.zero)
+						{
+							body.velocity = before;
+						}
+						i--;
+						continue;
 					}
 					offset = next;
 				}
@@ -181,11 +207,6 @@ namespace UnityEngine
 			}
 
 			HashSet<Tuple<Collider, Collider>> contacts = new HashSet<Tuple<Collider, Collider>>(hits.Keys);
-			foreach (KeyValuePair<Tuple<Collider, Collider>, Vector3> hit in hits.Where(h => !_contacts.Contains(h.Key)))
-			{
-				SendCollision(hit.Key.Item1, hit.Key.Item2, hit.Value);
-				SendCollision(hit.Key.Item2, hit.Key.Item1, hit.Value);
-			}
 			foreach (Tuple<Collider, Collider> pair in _contacts.Where(p => !contacts.Contains(p) && Alive(p) && Overlap(p.Item1, Vector3.zero, p.Item2, TouchGap)))
 			{
 				contacts.Add(pair);
