@@ -1,0 +1,120 @@
+// The ad, analytics, sign-in and review jobs through the game's controllers on the service stand-ins.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Common.Util;
+using Renromex;
+using Xunit;
+
+public class ServicesTests
+{
+	static string Capture(Action action)
+	{
+		TextWriter old = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(old);
+		}
+		return log.ToString();
+	}
+
+	static object PlayGames(string field, object value = null)
+	{
+		FieldInfo f = typeof(PlayGameServices).GetField(field, BindingFlags.NonPublic | BindingFlags.Static);
+		if (value != null)
+			f.SetValue(null, value);
+		return f.GetValue(null);
+	}
+
+	static string Unlocked()
+	{
+		return string.Join(",", (List<string>)PlayGames("achievements"));
+	}
+
+	[Fact]
+	public void ChartboostCachesBothAtStartShowsAndCachesAgainAfterShowing()
+	{
+		string log = Capture(() => Play.Start());
+		ChartboostController ads = ChartboostController.Instance;
+		Assert.Contains("didCacheMoreApps at location: Default", log);
+		Assert.True(ads.IsInterstitialLoaded);
+
+		Assert.Contains("didDisplayMoreApps: Default", Capture(ads.ShowMoreApps));
+		ads.IsInterstitialLoaded = false;
+		Assert.Contains("Full screen AD shown at location: Default", Capture(ads.ShowFullScreenAD));
+		Assert.True(ads.IsInterstitialLoaded);
+	}
+
+	[Fact]
+	public void FlurryStartsASessionAndForwardsEventsAndAds()
+	{
+		string log = Capture(() =>
+		{
+			Play.Start();
+			FlurryAndroidAdapter flurry = FlurryController.Instance;
+			flurry.LogEvent("StageWon");
+			flurry.IsAdAvailableForSpace("S1", FlurryAdPlace.Top);
+			flurry.FetchAdForSpace("S2", FlurryAdPlace.Fullscreen);
+			flurry.FetchAndDisplayAdForSpace("S3", FlurryAdPlace.Bottom);
+			flurry.DisplayAdForSpace("S4", FlurryAdPlace.Top);
+			flurry.RemoveAd("S5");
+		});
+		Assert.Contains("FlurryAndroid.onStartSession(YOUR_FLURRY_API_KEY, True, False)", log);
+		Assert.Contains("FlurryAndroid.logEvent(StageWon)", log);
+		Assert.Contains("FlurryAndroid.checkIfAdIsAvailable(S1, AD_PLACEMENT_BANNER_TOP, 1)", log);
+		Assert.Contains("FlurryAndroid.fetchAdsForSpace(S2, AD_PLACEMENT_FULLSCREEN)", log);
+		Assert.Contains("FlurryAndroid.displayAd(S3, AD_PLACEMENT_IN_APP, 1)", log);
+		Assert.Contains("FlurryAndroid.displayAd(S4, AD_PLACEMENT_IN_APP, 1000)", log);
+		Assert.Contains("FlurryAndroid.removeAd(S5)", log);
+	}
+
+	[Fact]
+	public void PlayGamesSignsInAtStartReportsScoresAndLoadsThemUnderTheIOSId()
+	{
+		PlayGames("signedIn", false);
+		Play.Start();
+		PlayGameServicesAdapter adapter = GameCenterController.Adapter;
+		Assert.True(adapter.IsAuthenticated);
+
+		adapter.ReportScore("crystalhit.leaderboard.1", 4321);
+		adapter.GetLeaderboards(new[] { "YOUR_LEADERBOARD_ID_1" });
+		Leaderboard board = adapter.Leaderboards["crystalhit.leaderboard.1"];
+		Assert.Equal("YOUR_LEADERBOARD_ID_1", board.Title);
+		Assert.Contains(board.LeaderboardScores, s => s.Value == 4321 && s.Category == "crystalhit.leaderboard.1");
+	}
+
+	[Fact]
+	public void PlayGamesUnlocksAchievementsOnlyWhenSignedIn()
+	{
+		Play.Start();
+		PlayGameServicesAdapter adapter = GameCenterController.Adapter;
+		((List<string>)PlayGames("achievements")).Clear();
+		adapter.ReportAchievement("crystalhit.achievement.1", 100f);
+		Assert.Equal("YOUR_ACHIEVEMENT_ID_1", Unlocked());
+
+		PlayGames("signedIn", false);
+		adapter.ReportAchievement("crystalhit.achievement.2", 100f);
+		Assert.Equal("YOUR_ACHIEVEMENT_ID_1", Unlocked());
+	}
+
+	[Fact]
+	public void SettingsAsksForAReviewFirstThenOnlyAfterTheDelay()
+	{
+		const string asked = "EtceteraAndroid.askForReviewNow";
+		string saves = null;
+		Assert.Contains(asked, Capture(() => saves = Play.Start()));
+		Assert.DoesNotContain(asked, Capture(() => Play.Start(saves)));
+
+		SettingsController.Settings data = SettingsController.Instance.SettingsData;
+		data.ReviewLastDate = DateTime.Now.AddDays(-data.ReviewDelay - 0.1);
+		Assert.Contains(asked, Capture(SettingsController.Instance.CheckReviewTimer));
+		Assert.True(DateTime.Now.Subtract(data.ReviewLastDate).TotalMinutes < 1);
+	}
+}
