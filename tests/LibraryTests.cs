@@ -1,0 +1,108 @@
+// Library code: Tween, Singleton, ExtensionMethods and the Flurry adapters.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class LibraryTests
+{
+	enum Labelled { [Description("Shown")] With, Without }
+
+	static string Output(Action calls)
+	{
+		TextWriter old = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			calls();
+		}
+		finally
+		{
+			Console.SetOut(old);
+		}
+		return log.ToString();
+	}
+
+	[Fact]
+	public void TweenApplyClampsAndScalesTheEasing()
+	{
+		Assert.Equal(2, Tween.Apply(Tween.Linear, -5, 2, 4, 10));
+		Assert.Equal(3, Tween.Apply(Tween.QuadEaseIn, 5, 2, 4, 10));
+		Assert.Equal(6, Tween.Apply(Tween.QuadEaseIn, 20, 2, 4, 10));
+	}
+
+	[Fact]
+	public void SingletonCreatesOneInstanceAndDropsCopies()
+	{
+		Host.Reset();
+		FlurryStubAdapter first = FlurryStubAdapter.Instance;
+		Assert.Same(first, FlurryStubAdapter.Instance);
+		Assert.Equal("Singletons", first.transform.parent.name);
+		Assert.Single(Host.AllObjects, g => g.name == "FlurryStubAdapter");
+		GameObject copy = new GameObject("Copy", typeof(FlurryStubAdapter));
+		Host.Step();
+		Assert.True(copy == null);
+		Assert.Same(first, FlurryStubAdapter.Instance);
+	}
+
+	[Fact]
+	public void ExtensionMethodsCloneAndRoundTrip()
+	{
+		List<string> list = new List<string> { "a", "b" };
+		List<string> clone = list.DeepClone();
+		Assert.NotSame(list, clone);
+		Assert.Equal(list, clone);
+		Assert.Equal(list, ExtensionMethods.DeserializeFromBytes<List<string>>(list.SerializeToBytes()));
+		Assert.Equal("héllo", ExtensionMethods.GetString(ExtensionMethods.GetBytes("héllo")));
+
+		string path = Path.Combine(Directory.CreateTempSubdirectory("ext").FullName, "list");
+		list.SerializeToFile(path);
+		Assert.Equal(list, ExtensionMethods.DeserializeFromFile<List<string>>(path));
+		Assert.Equal("Shown", Labelled.With.ToDescription());
+		Assert.Null(Labelled.Without.ToDescription());
+	}
+
+	[Fact]
+	public void FlurryAndroidAdapterForwardsWithPlacements()
+	{
+		Host.Reset();
+		FlurryAndroidAdapter a = FlurryAndroidAdapter.Instance;
+		string log = Output(() =>
+		{
+			a.StartSession();
+			a.LogEvent("Won");
+			a.FetchAdForSpace("S", FlurryAdPlace.Top);
+			a.IsAdAvailableForSpace("S", FlurryAdPlace.Fullscreen);
+			a.FetchAndDisplayAdForSpace("S", FlurryAdPlace.Bottom);
+			a.DisplayAdForSpace("S", FlurryAdPlace.Top);
+			a.RemoveAd("S");
+		});
+		foreach (string call in new[] { "onStartSession(YOUR_FLURRY_API_KEY, True, False)", "logEvent(Won)",
+			"fetchAdsForSpace(S, AD_PLACEMENT_BANNER_TOP)", "checkIfAdIsAvailable(S, AD_PLACEMENT_FULLSCREEN, 1)",
+			"displayAd(S, AD_PLACEMENT_IN_APP, 1)", "displayAd(S, AD_PLACEMENT_IN_APP, 1000)", "removeAd(S)" })
+		{
+			Assert.Contains("FlurryAndroid." + call, log);
+		}
+	}
+
+	[Fact]
+	public void FlurryStubDoesNothingAndUnoverriddenCallsThrow()
+	{
+		Host.Reset();
+		FlurryStubAdapter s = FlurryStubAdapter.Instance;
+		Assert.Equal("", Output(() =>
+		{
+			s.StartSession();
+			s.LogEvent("Won");
+			s.EnableAds();
+			s.FetchAndDisplayAdForSpace("S", FlurryAdPlace.Top);
+			s.DisplayAdForSpace("S", FlurryAdPlace.Top);
+			s.RemoveAd("S");
+		}));
+		Assert.Throws<MissingMemberException>(() => s.FetchAdForSpace("S", FlurryAdPlace.Top));
+		Assert.Throws<MissingMemberException>(() => FlurryiOSAdapter.Instance.StartSession());
+	}
+}
