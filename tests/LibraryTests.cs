@@ -10,22 +10,6 @@ public class LibraryTests
 {
 	enum Labelled { [Description("Shown")] With, Without }
 
-	static string Output(Action calls)
-	{
-		TextWriter old = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			calls();
-		}
-		finally
-		{
-			Console.SetOut(old);
-		}
-		return log.ToString();
-	}
-
 	[Fact]
 	public void TweenApplyClampsAndScalesTheEasing()
 	{
@@ -66,34 +50,11 @@ public class LibraryTests
 	}
 
 	[Fact]
-	public void FlurryAndroidAdapterForwardsWithPlacements()
-	{
-		Host.Reset();
-		FlurryAndroidAdapter a = FlurryAndroidAdapter.Instance;
-		string log = Output(() =>
-		{
-			a.StartSession();
-			a.LogEvent("Won");
-			a.FetchAdForSpace("S", FlurryAdPlace.Top);
-			a.IsAdAvailableForSpace("S", FlurryAdPlace.Fullscreen);
-			a.FetchAndDisplayAdForSpace("S", FlurryAdPlace.Bottom);
-			a.DisplayAdForSpace("S", FlurryAdPlace.Top);
-			a.RemoveAd("S");
-		});
-		foreach (string call in new[] { "onStartSession(YOUR_FLURRY_API_KEY, True, False)", "logEvent(Won)",
-			"fetchAdsForSpace(S, AD_PLACEMENT_BANNER_TOP)", "checkIfAdIsAvailable(S, AD_PLACEMENT_FULLSCREEN, 1)",
-			"displayAd(S, AD_PLACEMENT_IN_APP, 1)", "displayAd(S, AD_PLACEMENT_IN_APP, 1000)", "removeAd(S)" })
-		{
-			Assert.Contains("FlurryAndroid." + call, log);
-		}
-	}
-
-	[Fact]
 	public void FlurryStubDoesNothingAndUnoverriddenCallsThrow()
 	{
 		Host.Reset();
 		FlurryStubAdapter s = FlurryStubAdapter.Instance;
-		Assert.Equal("", Output(() =>
+		Assert.Equal("", Play.Output(() =>
 		{
 			s.StartSession();
 			s.LogEvent("Won");

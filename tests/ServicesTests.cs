@@ -9,22 +9,6 @@ using Xunit;
 
 public class ServicesTests
 {
-	static string Capture(Action action)
-	{
-		TextWriter old = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(old);
-		}
-		return log.ToString();
-	}
-
 	static object PlayGames(string field, object value = null)
 	{
 		FieldInfo f = typeof(PlayGameServices).GetField(field, BindingFlags.NonPublic | BindingFlags.Static);
@@ -41,21 +25,21 @@ public class ServicesTests
 	[Fact]
 	public void ChartboostCachesBothAtStartShowsAndCachesAgainAfterShowing()
 	{
-		string log = Capture(() => Play.Start());
+		string log = Play.Output(() => Play.Start());
 		ChartboostController ads = ChartboostController.Instance;
 		Assert.Contains("didCacheMoreApps at location: Default", log);
 		Assert.True(ads.IsInterstitialLoaded);
 
-		Assert.Contains("didDisplayMoreApps: Default", Capture(ads.ShowMoreApps));
+		Assert.Contains("didDisplayMoreApps: Default", Play.Output(ads.ShowMoreApps));
 		ads.IsInterstitialLoaded = false;
-		Assert.Contains("Full screen AD shown at location: Default", Capture(ads.ShowFullScreenAD));
+		Assert.Contains("Full screen AD shown at location: Default", Play.Output(ads.ShowFullScreenAD));
 		Assert.True(ads.IsInterstitialLoaded);
 	}
 
 	[Fact]
 	public void FlurryStartsASessionAndForwardsEventsAndAds()
 	{
-		string log = Capture(() =>
+		string log = Play.Output(() =>
 		{
 			Play.Start();
 			FlurryAndroidAdapter flurry = FlurryController.Instance;
@@ -109,12 +93,12 @@ public class ServicesTests
 	{
 		const string asked = "EtceteraAndroid.askForReviewNow";
 		string saves = null;
-		Assert.Contains(asked, Capture(() => saves = Play.Start()));
-		Assert.DoesNotContain(asked, Capture(() => Play.Start(saves)));
+		Assert.Contains(asked, Play.Output(() => saves = Play.Start()));
+		Assert.DoesNotContain(asked, Play.Output(() => Play.Start(saves)));
 
 		SettingsController.Settings data = SettingsController.Instance.SettingsData;
 		data.ReviewLastDate = DateTime.Now.AddDays(-data.ReviewDelay - 0.1);
-		Assert.Contains(asked, Capture(SettingsController.Instance.CheckReviewTimer));
+		Assert.Contains(asked, Play.Output(SettingsController.Instance.CheckReviewTimer));
 		Assert.True(DateTime.Now.Subtract(data.ReviewLastDate).TotalMinutes < 1);
 	}
 }

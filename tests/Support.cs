@@ -34,6 +34,23 @@ static class Play
 		Input.SetMouseButton(0, false);
 	}
 
+	/// <summary>What the calls print, such as the plug-in stand-ins' log lines.</summary>
+	public static string Output(Action calls)
+	{
+		TextWriter old = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			calls();
+		}
+		finally
+		{
+			Console.SetOut(old);
+		}
+		return log.ToString();
+	}
+
 	public static T Find<T>(string name) where T : Component
 	{
 		return Host.AllObjects.First(g => g.name == name).GetComponent<T>();
