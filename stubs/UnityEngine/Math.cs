@@ -34,6 +34,12 @@ namespace UnityEngine
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
+		public float this[int index]
+		{
+			get { return index == 0 ? x : index == 1 ? y : z; }
+			set { if (index == 0) x = value; else if (index == 1) y = value; else z = value; }
+		}
+
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-6f ? this / m : zero; } }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's physics: rigidbodies moved by velocity under gravity, axis-aligned
-// box colliders swept so that fast bodies don't pass through, plain stop-and-hand-on contacts, and
-// the collision and trigger messages. No Unity source copied.
+// box colliders swept so that fast bodies don't pass through, plain contacts (stop along the struck
+// axis, hand that motion on, damped sliding), and the collision and trigger messages. No Unity
+// source copied.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -103,6 +104,8 @@ namespace UnityEngine
 		private const float SubStep = 0.05f;
 		private const float HandOnSpeed = 0.5f;
 		private const float TouchGap = 0.02f;
+		private const float Friction = 0.8f;
+		private const float RestSpeed = 0.05f;
 
 		private static HashSet<Tuple<Collider, Collider>> _contacts = new HashSet<Tuple<Collider, Collider>>();
 		private static HashSet<Tuple<Collider, Collider>> _triggers = new HashSet<Tuple<Collider, Collider>>();
@@ -138,62 +141,43 @@ namespace UnityEngine
 					body.velocity += Gravity * dt;
 				}
 				Collider own = body.GetComponent<Collider>();
-				Vector3 move = body.velocity * dt;
 				if (own == null || !own.enabled)
 				{
-					body.transform.position += move;
+					body.transform.position += body.velocity * dt;
 					continue;
 				}
 				List<Collider> others = colliders.Where(c => c.gameObject != body.gameObject && !c.destroyed).ToList();
 				List<Collider> blockers = others.Where(c => !c.isTrigger && !own.isTrigger && !Overlap(own, Vector3.zero, c, 0)).ToList();
-				int steps = Math.Min(1000, Math.Max(1, (int)Math.Ceiling(move.magnitude / SubStep)));
 				Vector3 offset = Vector3.zero;
-				for (int i = 1; i <= steps; i++)
+				float remaining = dt;
+				for (int guard = 0; remaining > 1e-6f && guard < 5000; guard++)
 				{
-					Vector3 next = move * ((float)i / steps);
+					int steps = Math.Max(1, (int)Math.Ceiling((body.velocity * remaining).magnitude / SubStep));
+					Vector3 next = offset + body.velocity * (remaining / steps);
 					Collider hit = blockers.FirstOrDefault(c => Overlap(own, next, c, 0));
 					foreach (Collider t in others.Where(c => (c.isTrigger || own.isTrigger) && Overlap(own, next, c, 0)))
 					{
 						triggers.Add(Pair(own, t));
 					}
-					if (hit != null)
+					if (hit == null)
 					{
-						Rigidbody struck = hit.attachedRigidbody;
-						Vector3 before = body.velocity;
-						Vector3 given = Vector3.zero;
-						Vector3 relative = before - (struck != null ? struck.velocity : Vector3.zero);
-						Tuple<Collider, Collider> pair = Pair(own, hit);
-						hits[pair] = relative;
-						if (struck != null && !struck.isKinematic && before.magnitude > HandOnSpeed)
-						{
-							given = before * (body.mass / struck.mass);
-							struck.velocity += given;
-						}
-						body.velocity = Vector3.zero;
-						if (!_contacts.Contains(pair) && touched.Add(pair))
-						{
-							SendCollision(own, hit, relative);
-							SendCollision(hit, own, relative);
-						}
-						if (!hit.isTrigger && hit.gameObject.activeInHierarchy)
-						{
-							break;
-						}
-						// The contact broke what was struck (it became a trigger or went away): the mover goes on.
-						hits.Remove(pair);
-						blockers.Remove(hit);
-						if (struck != null)
-						{
-							struck.velocity -= given;
-						}
-						if (body.velocity == Vector3.zero)
-						{
-							body.velocity = before;
-						}
-						i--;
+						offset = next;
+						remaining -= remaining / steps;
 						continue;
 					}
-					offset = next;
+					Vector3 was = body.velocity;
+					if (!Contact(body, own, hit, offset, next, hits, touched))
+					{
+						break;
+					}
+					if (hit.isTrigger || !hit.gameObject.activeInHierarchy)
+					{
+						blockers.Remove(hit);
+					}
+					else if (body.velocity == was)
+					{
+						break;
+					}
 				}
 				body.transform.position += offset;
 			}
@@ -225,6 +209,66 @@ namespace UnityEngine
 				Host.SendToObject(pair.Item1.gameObject, "OnTriggerExit", pair.Item2);
 				Host.SendToObject(pair.Item2.gameObject, "OnTriggerExit", pair.Item1);
 			}
+		}
+
+		/// <summary>
+		/// The mover stops along the axis it struck on and hands that motion on to a body it struck;
+		/// on what it rests on, sliding is damped. Returns whether the mover goes on this step: not
+		/// when a collision script set its velocity.
+		/// </summary>
+		private static bool Contact(Rigidbody body, Collider own, Collider hit, Vector3 from, Vector3 to, Dictionary<Tuple<Collider, Collider>, Vector3> hits, HashSet<Tuple<Collider, Collider>> touched)
+		{
+			Rigidbody struck = hit.attachedRigidbody;
+			Vector3 before = body.velocity;
+			Vector3 relative = before - (struck != null ? struck.velocity : Vector3.zero);
+			int axis = 0;
+			float least = float.MaxValue;
+			for (int i = 0; i < 3; i++)
+			{
+				float depth = Math.Min(own.Max(to)[i], hit.Max(Vector3.zero)[i]) - Math.Max(own.Min(to)[i], hit.Min(Vector3.zero)[i]);
+				bool apart = own.Max(from)[i] <= hit.Min(Vector3.zero)[i] || own.Min(from)[i] >= hit.Max(Vector3.zero)[i];
+				if (apart && depth < least)
+				{
+					axis = i;
+					least = depth;
+				}
+			}
+			Vector3 given = Vector3.zero;
+			if (struck != null && !struck.isKinematic && Math.Abs(before[axis]) > HandOnSpeed)
+			{
+				given[axis] = before[axis] * body.mass / struck.mass;
+				struck.velocity += given;
+			}
+			Vector3 after = before;
+			after[axis] = 0;
+			if (axis == 1 && before.y < 0)
+			{
+				after = new Vector3(after.x, 0, after.z) * Friction;
+				after = after.magnitude < RestSpeed ? Vector3.zero : after;
+			}
+			body.velocity = after;
+			Tuple<Collider, Collider> pair = Pair(own, hit);
+			hits[pair] = relative;
+			if (!_contacts.Contains(pair) && touched.Add(pair))
+			{
+				SendCollision(own, hit, relative);
+				SendCollision(hit, own, relative);
+			}
+			if (hit.isTrigger || !hit.gameObject.activeInHierarchy)
+			{
+				// The contact broke what was struck (it became a trigger or went away): it never stopped the mover.
+				hits.Remove(pair);
+				if (struck != null)
+				{
+					struck.velocity -= given;
+				}
+				if (body.velocity == after)
+				{
+					body.velocity = before;
+				}
+				return true;
+			}
+			return body.velocity == after;
 		}
 
 		private static bool Alive(Tuple<Collider, Collider> pair)
