@@ -101,17 +101,19 @@ public class GameTests
 	}
 
 	[Fact]
-	public void ShotsUsedUpAtTheSkyLoseAndLooseLeadsToRestartAndMain()
+	public void AKnockedBoxScoresAndShotsUsedUpLoseAndLooseLeadsToRestartAndMain()
 	{
 		Play.Start();
 		Stage(0);
-		Sky(Game.CurrentFigure.ShotsCount - 1);
+		Hit(Game.CurrentFigure.AllElements.First(e => e.EType == Element.ElementType.Box));
+		Assert.Equal(100, Score);
+		Sky(Game.CurrentFigure.ShotsCount - 2);
 		Host.Step(100);
 		Assert.Equal("/Game", Window);
 		Sky(1);
 		Until(() => Window == "/Loose");
 		Assert.False(Game.CurrentFigure.IsAllCrystalsDamaged);
-		Assert.Equal(0, Score);
+		Assert.Equal(100, Score);
 
 		Play.Click("RestartButton");
 		Assert.Equal(("/Game", 0, 0), (Window, Game.CurrentStageNumber, Game.CurrentShots));
