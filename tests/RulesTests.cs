@@ -1,7 +1,6 @@
 // The rules behind dialogs, windows, progress, statistics, sound and music, on the example's scene.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using Renromex;
@@ -13,18 +12,7 @@ public class RulesTests
 {
 	static string Audio(Action action)
 	{
-		TextWriter old = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(old);
-		}
-		return string.Join(" ", log.ToString().Split('\n').Where(l => l.StartsWith("[audio] ")).Select(l => l.Substring(8).Trim()));
+		return string.Join(" ", Play.Output(action).Split('\n').Where(l => l.StartsWith("[audio] ")).Select(l => l.Substring(8).Trim()));
 	}
 
 	static void SetProgress(params int[] stars)
