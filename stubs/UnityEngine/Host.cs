@@ -24,9 +24,6 @@ namespace UnityEngine
 		private static readonly List<KeyValuePair<Object, float>> _destroys = new List<KeyValuePair<Object, float>>();
 		private static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
 
-		/// <summary>Exceptions thrown by scripts; logged and kept, as Unity's console does.</summary>
-		public static readonly List<Exception> Errors = new List<Exception>();
-
 		public static IEnumerable<GameObject> AllObjects
 		{
 			get { return roots.ToList().SelectMany(Tree); }
@@ -98,7 +95,6 @@ namespace UnityEngine
 				Object.DestroyImmediate(go);
 			}
 			_destroys.Clear();
-			Errors.Clear();
 			Physics.Reset();
 			Time.Reset();
 			Input.Reset();
@@ -186,7 +182,6 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				Errors.Add(e.InnerException);
 				Console.WriteLine("Exception in " + c.GetType().Name + "." + message + ": " + e.InnerException);
 			}
 		}

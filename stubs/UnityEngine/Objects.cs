@@ -213,10 +213,6 @@ namespace UnityEngine
 			return (Object[])result;
 		}
 
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			return (T[])FindObjectsOfType(typeof(T));
-		}
 	}
 
 	public sealed class GameObject : Object
@@ -226,8 +222,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name, params Type[] components)
 		{

@@ -8,8 +8,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force }
-
 	public class Rigidbody : Component
 	{
 		private Vector3 _velocity;
