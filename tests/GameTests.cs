@@ -125,7 +125,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void LockedChapterAndStageChangeNothing()
+	public void LockedChapterAndStageChangeNothingAndTheNextChapterOpensAt60Stars()
 	{
 		Play.Start();
 		Play.Click("StartButton");
@@ -135,6 +135,15 @@ public class GameTests
 		Play.Click("StagesButtons1");
 		Assert.Equal(("/Stages", -1, 0), (Window, Game.CurrentChapterNumber, Game.CurrentStageNumber));
 		Assert.True(Game.CurrentFigure == null);
+
+		for (int i = 0; i < 30; i++)
+			ChapterController.Instance.Chapters[0].Stages.Add(new ChapterController.Stage { Score = 100, Stars = 2 });
+		Play.Click("BackButton");
+		Play.Click("ChaptersButtons1");
+		Assert.Equal(("/Stages", 1, 2), (Window, Game.CurrentSelectedChapterNumber, ChapterController.Instance.Chapters.Count));
+		Play.Click("StagesButtons0");
+		Assert.Equal(("/Game", 1), (Window, Game.CurrentChapterNumber));
+		Assert.True(Play.Find<AudioSource>("Chapter1").isPlaying);
 	}
 
 	[Fact]
