@@ -59,7 +59,7 @@ namespace ChartboostSDK
 			didCacheMoreApps?.Invoke(location);
 		}
 
-		// With no listener asked, the ad is shown, as the SDK does by default.
+		// With no one to ask, the ad is shown.
 		public static void showInterstitial(CBLocation location)
 		{
 			if (shouldDisplayInterstitial == null || shouldDisplayInterstitial(location))
