@@ -21,6 +21,8 @@ namespace UnityEngine
 
 	public class Object
 	{
+		private static int _count;
+		internal readonly int id = ++_count;
 		internal bool destroyed;
 
 		public virtual string name { get; set; }

@@ -122,7 +122,7 @@ namespace UnityEngine
 
 		private static Tuple<Collider, Collider> Pair(Collider a, Collider b)
 		{
-			return a.GetHashCode() < b.GetHashCode() ? Tuple.Create(a, b) : Tuple.Create(b, a);
+			return a.id < b.id ? Tuple.Create(a, b) : Tuple.Create(b, a);
 		}
 
 		internal static void Step(float dt)
