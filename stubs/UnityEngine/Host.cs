@@ -26,22 +26,18 @@ namespace UnityEngine
 
 		public static IEnumerable<GameObject> AllObjects
 		{
-			get { return roots.ToList().SelectMany(Tree); }
-		}
-
-		private static IEnumerable<GameObject> Tree(GameObject go)
-		{
-			return new[] { go }.Concat(go.transform.children.ToList().SelectMany(c => Tree(c.gameObject)));
+			get { return roots.ToList().SelectMany(go => Tree(go, false)); }
 		}
 
 		internal static IEnumerable<GameObject> ActiveObjects()
 		{
-			return roots.ToList().Where(go => go.activeSelf).SelectMany(ActiveTree);
+			return roots.ToList().Where(go => go.activeSelf).SelectMany(go => Tree(go, true));
 		}
 
-		private static IEnumerable<GameObject> ActiveTree(GameObject go)
+		/// <summary>The object and its descendants, pre-order; activeOnly skips inactive subtrees.</summary>
+		internal static IEnumerable<GameObject> Tree(GameObject go, bool activeOnly)
 		{
-			return new[] { go }.Concat(go.transform.children.ToList().Where(c => c.gameObject.activeSelf).SelectMany(c => ActiveTree(c.gameObject)));
+			return new[] { go }.Concat(go.transform.children.ToList().Where(c => !activeOnly || c.gameObject.activeSelf).SelectMany(c => Tree(c.gameObject, activeOnly)));
 		}
 
 		public static void Step(int frames = 1)

@@ -321,22 +321,7 @@ namespace UnityEngine
 
 		public T[] GetComponentsInChildren<T>() where T : Component
 		{
-			List<T> found = new List<T>();
-			Collect(this, found);
-			return found.ToArray();
-		}
-
-		private static void Collect<T>(GameObject go, List<T> found) where T : Component
-		{
-			if (!go.activeInHierarchy)
-			{
-				return;
-			}
-			found.AddRange(go.components.OfType<T>());
-			foreach (Transform child in go.transform.children)
-			{
-				Collect(child.gameObject, found);
-			}
+			return activeInHierarchy ? Host.Tree(this, true).SelectMany(go => go.components).OfType<T>().ToArray() : new T[0];
 		}
 
 		public static GameObject Find(string name)

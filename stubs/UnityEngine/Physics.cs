@@ -127,12 +127,13 @@ namespace UnityEngine
 
 		internal static void Step(float dt)
 		{
-			List<Collider> colliders = Host.ActiveObjects().SelectMany(go => go.components).OfType<Collider>().Where(c => c.enabled).ToList();
+			List<Component> components = Host.ActiveObjects().SelectMany(go => go.components).ToList();
+			List<Collider> colliders = components.OfType<Collider>().Where(c => c.enabled).ToList();
 			Dictionary<Tuple<Collider, Collider>, Vector3> hits = new Dictionary<Tuple<Collider, Collider>, Vector3>();
 			HashSet<Tuple<Collider, Collider>> triggers = new HashSet<Tuple<Collider, Collider>>();
 			HashSet<Tuple<Collider, Collider>> touched = new HashSet<Tuple<Collider, Collider>>();
 
-			foreach (Rigidbody body in Host.ActiveObjects().SelectMany(go => go.components).OfType<Rigidbody>().Where(b => !b.isKinematic).ToList())
+			foreach (Rigidbody body in components.OfType<Rigidbody>().Where(b => !b.isKinematic))
 			{
 				if (body.useGravity)
 				{
