@@ -101,12 +101,12 @@ public static class Tween
 
 	public static float SinEaseIn( float t )
 	{
-		return Mathf.Sin( (t-1) * 2 * (Mathf.PI) ) +1;
+		return Mathf.Sin( (t-1) * 0.5f * (Mathf.PI) ) +1;
 	}
 
 	public static float SineEaseOut( float t )
 	{
-		return Mathf.Sin( t * 2 * Mathf.PI );
+		return Mathf.Sin( t * 0.5f * Mathf.PI );
 	}
 
 	public static float SineEaseInOut( float t )
@@ -155,20 +155,20 @@ public static class Tween
 
 	public static float ElasticEaseIn( float t )
 	{
-		return Mathf.Sin(13*(Mathf.PI*2)*t)*Mathf.Pow(2, 10 * (t - 1) );
+		return Mathf.Sin(13*(Mathf.PI/2)*t)*Mathf.Pow(2, 10 * (t - 1) );
 	}
 
 	public static float ElasticEaseOut( float t )
 	{
-		return Mathf.Sin(-13*(Mathf.PI*2)*(t+1))*Mathf.Pow(2, -10 * t) + 1;
+		return Mathf.Sin(-13*(Mathf.PI/2)*(t+1))*Mathf.Pow(2, -10 * t) + 1;
 	}
 
 	public static float ElasticEaseInOut( float t )
 	{
 		if( t < 0.5f )
-			return 0.5f*Mathf.Sin(13*(Mathf.PI*2)*(2*t))*Mathf.Pow(2, 10 * ( (2*t) -1 ) );
+			return 0.5f*Mathf.Sin(13*(Mathf.PI/2)*(2*t))*Mathf.Pow(2, 10 * ( (2*t) -1 ) );
 		else
-			return 0.5f*( Mathf.Sin(-13*(Mathf.PI*2) * ((2*t-1)+1) )* Mathf.Pow(2, -10 * (2*t-1) ) + 2);
+			return 0.5f*( Mathf.Sin(-13*(Mathf.PI/2) * ((2*t-1)+1) )* Mathf.Pow(2, -10 * (2*t-1) ) + 2);
 	}
 
 	public static float BackEaseIn( float t )

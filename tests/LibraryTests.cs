@@ -3,6 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -16,6 +18,12 @@ public class LibraryTests
 		Assert.Equal(2, Tween.Apply(Tween.Linear, -5, 2, 4, 10));
 		Assert.Equal(3, Tween.Apply(Tween.QuadEaseIn, 5, 2, 4, 10));
 		Assert.Equal(6, Tween.Apply(Tween.QuadEaseIn, 20, 2, 4, 10));
+		MethodInfo[] easings = typeof(Tween).GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.ReturnType == typeof(float) && m.GetParameters().Select(p => p.ParameterType).SequenceEqual(new[] { typeof(float) })).ToArray();
+		Assert.All(easings, m =>
+		{
+			Tween.Function f = m.CreateDelegate<Tween.Function>();
+			Assert.Equal((m.Name, 0f, 1f), (m.Name, MathF.Round(f(0), 3), MathF.Round(f(1), 3)));
+		});
 	}
 
 	[Fact]
