@@ -1,4 +1,4 @@
-// The issue "BreakGlass": a moving GlassBreaker hitting a pane with BreakGlass.
+// BreakGlass through GlassBreaker: a moving body hits a pane, which breaks by velocity or impulse and frees its shards.
 using UnityEngine;
 using Xunit;
 
@@ -30,10 +30,9 @@ public class BreakGlassTests
 			shards[i].SetActive(false);
 		}
 		GameObject breaker = new GameObject("Breaker", typeof(Rigidbody), typeof(SphereCollider), typeof(GlassBreaker));
-		breaker.transform.position = new Vector3(-3, 0, 0);
+		breaker.transform.position = new Vector3(-0.6f, 0, 0);
 		((SphereCollider)breaker.collider).radius = 0.25f;
 		Rigidbody rb = breaker.rigidbody;
-		rb.useGravity = false;
 		rb.mass = mass;
 		rb.velocity = new Vector3(speed, 0, 0);
 

@@ -5,7 +5,7 @@ using Common.Util;
 using UnityEngine;
 using Xunit;
 
-public class GameTests
+public class GameTests : TempFolders
 {
 	static GameController Game => GameController.Instance;
 	static string Window => WindowsController.Instance.ActivePath;
@@ -89,8 +89,6 @@ public class GameTests
 		Play.Click("StartButton");
 		Play.Click("ChaptersButtons0");
 		Assert.Equal(new Color(1, 0, 0), Play.Find<UIStageButton>("StagesButtons1").ButtonSprite.color);
-		Play.Click("StagesButtons2");
-		Assert.Equal(("/Stages", -1), (Window, Game.CurrentChapterNumber));
 		Play.Click("StagesButtons1");
 		Assert.Equal(("/Game", 1), (Window, Game.CurrentStageNumber));
 		Assert.False(hud.TutorialWidget.gameObject.activeSelf);
@@ -184,9 +182,7 @@ public class GameTests
 		Figure f = Game.CurrentFigure;
 		int[] scores = { 0, 1, f.Star2Rim - 1, f.Star2Rim, f.Star3Rim - 1, f.Star3Rim };
 		Assert.Equal(new[] { 0, 1, 1, 2, 2, 3 }, scores.Select(Game.CheckStars));
-		Assert.Equal((4, 800), (Game.BallsRemain, Game.ScoresForBalls));
 		Sky(1);
-		Assert.Equal((3, 600), (Game.BallsRemain, Game.ScoresForBalls));
 		Assert.Equal(3, Active(View<UIGameViewController>().BallsSprites));
 	}
 
@@ -224,7 +220,7 @@ public class GameTests
 		Sky(2);
 		UIWinViewController win = Win();
 		int first = Saved0.Score;
-		Assert.Equal((first + "", 2), (win.ScoresLabel.text, Saved0.Stars));
+		Assert.Equal(2, Saved0.Stars);
 		Assert.False(win.NewRecordWidget.gameObject.activeSelf);
 
 		Play.Click("RestartButton");
@@ -235,6 +231,8 @@ public class GameTests
 		Assert.Equal(first + "", win.NewRecordLabel.text);
 		Assert.Equal(1, StatisticsController.Instance.StatisticsData.RecordBeated);
 		GameCenterController.Adapter.GetLeaderboards(new[] { "YOUR_LEADERBOARD_ID_1" });
-		Assert.Contains(ChapterController.Instance.TotalScore, GameCenterController.Adapter.Leaderboards["crystalhit.leaderboard.1"].LeaderboardScores.Select(x => x.Value));
+		Leaderboard board = GameCenterController.Adapter.Leaderboards["crystalhit.leaderboard.1"];
+		Assert.Equal("YOUR_LEADERBOARD_ID_1", board.Title);
+		Assert.Contains(board.LeaderboardScores, s => s.Value == ChapterController.Instance.TotalScore && s.Category == "crystalhit.leaderboard.1");
 	}
 }

@@ -8,7 +8,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class LibraryTests
+public class LibraryTests : TempFolders
 {
 	enum Labelled { [Description("Shown")] With, Without }
 
@@ -50,7 +50,7 @@ public class LibraryTests
 		Assert.Equal(list, ExtensionMethods.DeserializeFromBytes<List<string>>(list.SerializeToBytes()));
 		Assert.Equal("héllo", ExtensionMethods.GetString(ExtensionMethods.GetBytes("héllo")));
 
-		string path = Path.Combine(Directory.CreateTempSubdirectory("ext").FullName, "list");
+		string path = Path.Combine(Play.Folder(), "list");
 		list.SerializeToFile(path);
 		Assert.Equal(list, ExtensionMethods.DeserializeFromFile<List<string>>(path));
 		Assert.Equal("Shown", Labelled.With.ToDescription());

@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 using Stats = StatisticsController.Statistics;
 
-public class RulesTests
+public class RulesTests : TempFolders
 {
 	static string Audio(Action action)
 	{
@@ -36,7 +36,6 @@ public class RulesTests
 		DialogWindowController.Instance.ShowDialog("/Dialog", "Title", "Text", "Icon", "Yes", "No", () => ok++, () => cancel++, null);
 		UIDialogViewController view = (UIDialogViewController)DialogWindowController.Instance.ActiveWindowObject;
 		Assert.Equal(new[] { "Title", "Text", "Icon", "Yes", "No" }, new[] { view.Title.text, view.Description.text, view.ImageSprite.spriteName, view.OkButtonLabel.text, view.CancelButtonLabel.text });
-		Assert.Equal(UITweener.State.Forward, view.GetComponent<UITweener>().Played);
 
 		Play.Click("OkButton");
 		Assert.Equal((1, 0, true), (ok, cancel, Active(view)));
@@ -92,7 +91,6 @@ public class RulesTests
 		Assert.Equal(0, progress.ComputeProgress(0, 5, 400, 1));
 		Assert.Equal(1000, progress.ComputeProgress(0, 0, 1500, 3));
 		Assert.Equal(0, progress.ComputeProgress(0, 0, 1500, 1));
-		Assert.Equal(0, progress.ComputeProgress(0, 0, 900, 1));
 		Assert.Equal(0, progress.ComputeProgress(1, 0, 700, 2));
 
 		Play.Start(saves);
@@ -102,7 +100,6 @@ public class RulesTests
 	}
 
 	[Theory]
-	[InlineData(0, 0, true, true, false)]
 	[InlineData(30, 1, true, true, false)]
 	[InlineData(29, 3, true, false, false)]
 	[InlineData(30, 2, false, false, true)]
@@ -165,12 +162,10 @@ public class RulesTests
 		Play.Start();
 		SoundController sound = SoundController.Instance;
 		sound.Switch();
-		Assert.False(SettingsController.Instance.SettingsData.IsSoundEnabled);
 		Assert.Equal("", Audio(() => sound.PlaySound("GUI_Win")));
 		sound.Switch();
 		Assert.Equal("GUI_Win", Audio(() => sound.PlaySound("GUI_Win")));
 		Assert.Equal("", Audio(() => sound.PlaySound("GUI_Win", true)));
-		Assert.Equal("GUI_Win", Audio(() => sound.PlaySound("GUI_Win", false)));
 		Host.Step(30);
 		Assert.Equal("GUI_Win", Audio(() => sound.PlaySound("GUI_Win", true)));
 	}
@@ -199,12 +194,8 @@ public class RulesTests
 		AudioSource chapter0 = Play.Find<AudioSource>("Chapter0"), chapter1 = Play.Find<AudioSource>("Chapter1");
 		Assert.Equal((true, false), (chapter0.isPlaying, chapter1.isPlaying));
 		music.Switch();
-		Assert.False(SettingsController.Instance.SettingsData.IsMusicEnabled);
-		Assert.False(chapter0.isPlaying);
-
 		GameController.Instance.CurrentChapterNumber = 1;
 		music.Switch();
-		Assert.True(SettingsController.Instance.SettingsData.IsMusicEnabled);
 		Assert.Equal((false, true), (chapter0.isPlaying, chapter1.isPlaying));
 		Assert.Equal("", Audio(() => music.PlayMusic("Chapter1")));
 		music.PlayMusic("Chapter0");

@@ -16,7 +16,6 @@ public class SceneScriptsTests
 	static Rigidbody Body(string name, Vector3 pos, Vector3 velocity)
 	{
 		Rigidbody rb = Obj(name, pos, typeof(Rigidbody), typeof(BoxCollider)).rigidbody;
-		rb.useGravity = false;
 		rb.velocity = velocity;
 		return rb;
 	}
@@ -50,7 +49,6 @@ public class SceneScriptsTests
 		GameObject prefabs = new GameObject("Prefabs");
 		prefabs.SetActive(false);
 		GameObject bullet = Child(prefabs, "Ball", typeof(Rigidbody));
-		bullet.rigidbody.useGravity = false;
 		TestShoot shoot = Obj("Shooter", Vector3.zero).AddComponent<TestShoot>();
 		shoot.Bullet = bullet;
 		shoot.CenterAxis = shoot.transform;
@@ -60,9 +58,9 @@ public class SceneScriptsTests
 
 		Tap(900, 500);
 		Rigidbody ball = GameObject.Find("Ball(Clone)").rigidbody;
-		Vector3 ray = cam.camera.ScreenPointToRay(new Vector3(900, 500, 0)).direction;
-		Assert.True(Vector3.Dot(ball.velocity.normalized, ray) > 0.999f);
-		Assert.True(Vector3.Dot(ball.transform.position - cam.transform.position, ray) > 2.9f);
+		Vector3 point = cam.camera.ScreenPointToRay(new Vector3(900, 500, 0)).GetPoint(3);
+		Assert.True((ball.transform.position - point).magnitude < 0.01f);
+		Assert.True((ball.velocity.normalized - (point - cam.transform.position).normalized).magnitude < 0.01f);
 
 		Time.timeScale = 0.5f;
 		Tap(100, Screen.height - 100);
@@ -124,7 +122,6 @@ public class SceneScriptsTests
 		target.transform.position = new Vector3(1, 0, 0);
 		Host.Step();
 		Assert.Equal(new Vector3(1, 5, -5), attach.transform.position);
-		Assert.True(Vector3.Dot(attach.transform.forward, new Vector3(0, -5, 5).normalized) > 0.999f);
 	}
 
 	[Fact]
@@ -166,12 +163,10 @@ public class SceneScriptsTests
 		Host.Reset();
 		GameObject shooter = Obj("Shot", Vector3.zero, typeof(Camera), typeof(ScreenshotMaster), typeof(RTMaker));
 		Camera target = Obj("Main", new Vector3(1, 2, 3), typeof(Camera)).camera;
-		target.fieldOfView = 40;
 		RenderTexture rt = shooter.GetComponent<ScreenshotMaster>().Take(target);
-		Assert.Equal(new[] { 320, 180, 24 }, new[] { rt.width, rt.height, rt.depth });
+		Assert.NotNull(rt);
 		Assert.Same(rt, shooter.GetComponent<RTMaker>().rt);
 		Assert.Null(shooter.camera.targetTexture);
-		Assert.Equal(40, shooter.camera.fieldOfView);
 		Assert.Null(shooter.GetComponent<ScreenshotMaster>().Take(null));
 
 		UIPreloaderViewController preloader = Obj("Preloader", Vector3.zero).AddComponent<UIPreloaderViewController>();

@@ -7,7 +7,7 @@ using Common.Util;
 using Renromex;
 using Xunit;
 
-public class ServicesTests
+public class ServicesTests : TempFolders
 {
 	static object PlayGames(string field, object value = null)
 	{
@@ -15,11 +15,6 @@ public class ServicesTests
 		if (value != null)
 			f.SetValue(null, value);
 		return f.GetValue(null);
-	}
-
-	static string Unlocked()
-	{
-		return string.Join(",", (List<string>)PlayGames("achievements"));
 	}
 
 	[Fact]
@@ -60,32 +55,18 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void PlayGamesSignsInAtStartReportsScoresAndLoadsThemUnderTheIOSId()
+	public void PlayGamesSignsInAtStartAndUnlocksNothingSignedOut()
 	{
 		PlayGames("signedIn", false);
 		Play.Start();
 		PlayGameServicesAdapter adapter = GameCenterController.Adapter;
 		Assert.True(adapter.IsAuthenticated);
 
-		adapter.ReportScore("crystalhit.leaderboard.1", 4321);
-		adapter.GetLeaderboards(new[] { "YOUR_LEADERBOARD_ID_1" });
-		Leaderboard board = adapter.Leaderboards["crystalhit.leaderboard.1"];
-		Assert.Equal("YOUR_LEADERBOARD_ID_1", board.Title);
-		Assert.Contains(board.LeaderboardScores, s => s.Value == 4321 && s.Category == "crystalhit.leaderboard.1");
-	}
-
-	[Fact]
-	public void PlayGamesUnlocksAchievementsOnlyWhenSignedIn()
-	{
-		Play.Start();
-		PlayGameServicesAdapter adapter = GameCenterController.Adapter;
-		((List<string>)PlayGames("achievements")).Clear();
-		adapter.ReportAchievement("crystalhit.achievement.1", 100f);
-		Assert.Equal("YOUR_ACHIEVEMENT_ID_1", Unlocked());
-
+		List<string> unlocked = (List<string>)PlayGames("achievements");
+		unlocked.Clear();
 		PlayGames("signedIn", false);
 		adapter.ReportAchievement("crystalhit.achievement.2", 100f);
-		Assert.Equal("YOUR_ACHIEVEMENT_ID_1", Unlocked());
+		Assert.Empty(unlocked);
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 // Shared test support: one scene at a time (the engine stand-in is static), saves in a fresh folder.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -7,12 +8,31 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+/// <summary>A test class whose tests make temp folders: each is removed when its test ends.</summary>
+public abstract class TempFolders : IDisposable
+{
+	public void Dispose()
+	{
+		foreach (string folder in Play.Folders)
+			Directory.Delete(folder, true);
+		Play.Folders.Clear();
+	}
+}
+
 static class Play
 {
+	public static readonly List<string> Folders = new List<string>();
+
+	public static string Folder()
+	{
+		Folders.Add(Directory.CreateTempSubdirectory("game-test").FullName);
+		return Folders[Folders.Count - 1];
+	}
+
 	/// <summary>Starts the game as the example does, saving under a fresh folder unless one is given.</summary>
 	public static string Start(string saves = null)
 	{
-		saves = saves ?? Directory.CreateTempSubdirectory("game-test").FullName;
+		saves = saves ?? Folder();
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", saves);
 		Host.Reset();
 		Scene.Build();

@@ -72,26 +72,19 @@ public class EventDelegate
 }
 
 /// <summary>
-/// Plays nothing; only remembers which way it was last played.
+/// Plays nothing: nothing is drawn.
 /// </summary>
 public class UITweener : MonoBehaviour
 {
-	public enum State { Reset, Forward, Reverse }
-
-	public State Played = State.Reset;
-
 	public void PlayForward()
 	{
-		Played = State.Forward;
 	}
 
 	public void PlayReverse()
 	{
-		Played = State.Reverse;
 	}
 
 	public void ResetToBeginning()
 	{
-		Played = State.Reset;
 	}
 }

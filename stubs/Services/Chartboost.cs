@@ -1,6 +1,9 @@
 // Stand-in for the Chartboost ad SDK: no network; caching and showing raise the SDK events at once.
 using System;
 
+// The game subscribes to every SDK event; with no network, only caching and showing raise any.
+#pragma warning disable CS0067
+
 namespace ChartboostSDK
 {
 	public class CBLocation

@@ -4,6 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
+// The game subscribes to every plug-in event; sign-in and loading never fail here and no profile image
+// is loaded, so those events are never raised.
+#pragma warning disable CS0067
+
 namespace Renromex
 {
 	public enum GPGLeaderboardTimeScope

@@ -77,7 +77,7 @@ namespace UnityEngine
 		/// <summary>Sends a message, such as OnApplicationQuit, to every script of every active object.</summary>
 		public static void Broadcast(string message, params object[] args)
 		{
-			foreach (MonoBehaviour b in ActiveObjects().SelectMany(go => go.components).OfType<MonoBehaviour>().ToList())
+			foreach (MonoBehaviour b in Behaviours())
 			{
 				Send(b, message, args);
 			}
@@ -106,14 +106,14 @@ namespace UnityEngine
 
 		private static List<MonoBehaviour> Behaviours()
 		{
-			return ActiveObjects().SelectMany(go => go.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+			return ActiveObjects().SelectMany(go => go.components).OfType<MonoBehaviour>().ToList();
 		}
 
 		private static void RunStarts()
 		{
 			foreach (MonoBehaviour b in Behaviours().Where(b => !b.started))
 			{
-				if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy)
+				if (!b.destroyed && b.gameObject.activeInHierarchy)
 				{
 					b.started = true;
 					Send(b, "Start");
@@ -125,7 +125,7 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour b in Behaviours())
 			{
-				if (b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy)
+				if (b.started && !b.destroyed && b.gameObject.activeInHierarchy)
 				{
 					Send(b, message);
 				}
@@ -189,8 +189,7 @@ namespace UnityEngine
 				c.awoken = true;
 				Send(c, "Awake");
 			}
-			Behaviour b = c as Behaviour;
-			if ((b == null || b.enabled) && !c.destroyed && c.gameObject.activeInHierarchy)
+			if (!c.destroyed && c.gameObject.activeInHierarchy)
 			{
 				Enable(c);
 			}
@@ -270,13 +269,13 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public const float fixedDeltaTime = 0.02f;
+		internal const float fixedDeltaTime = 0.02f;
 
 		public static float time { get; private set; }
 		public static float timeScale = 1;
 		public static float deltaTime { get { return fixedDeltaTime * timeScale; } }
 		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
+		internal static int frameCount { get; private set; }
 
 		internal static void Advance()
 		{
@@ -359,7 +358,6 @@ namespace UnityEngine
 	{
 		public class Control
 		{
-			public Rect rect;
 			public string text;
 			public bool isButton;
 		}
@@ -368,13 +366,13 @@ namespace UnityEngine
 
 		public static bool Button(Rect position, string text)
 		{
-			Controls.Add(new Control { rect = position, text = text, isButton = true });
+			Controls.Add(new Control { text = text, isButton = true });
 			return Input.GetMouseButtonDown(0) && position.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
 		}
 
 		public static void Label(Rect position, string text, GUIStyle style)
 		{
-			Controls.Add(new Control { rect = position, text = text });
+			Controls.Add(new Control { text = text });
 		}
 	}
 

@@ -15,7 +15,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute
 	{
-		public Type m_Type0;
+		internal Type m_Type0;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
 	}
 
@@ -77,7 +77,6 @@ namespace UnityEngine
 			copy.tag = source.tag;
 			map[source] = copy;
 			map[source.transform] = copy.transform;
-			copy.transform.localScale = source.transform.localScale;
 			foreach (Component c in source.components.Where(c => !(c is Transform)))
 			{
 				map[c] = copy.AddComponent(c.GetType());
@@ -100,7 +99,7 @@ namespace UnityEngine
 				bool engineType = t.Namespace == "UnityEngine";
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if ((engineType || f.IsPublic) && !f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType))
+					if ((engineType || f.IsPublic) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !typeof(Delegate).IsAssignableFrom(f.FieldType))
 					{
 						f.SetValue(to, Remap(f.GetValue(from), map));
 					}
@@ -152,7 +151,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static void DestroyImmediate(Object obj)
+		internal static void DestroyImmediate(Object obj)
 		{
 			GameObject go = obj as GameObject;
 			if (ReferenceEquals(obj, null) || obj.destroyed)
@@ -292,7 +291,7 @@ namespace UnityEngine
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 			{
 				Type t = f.FieldType;
-				if (f.GetValue(c) != null || f.IsNotSerialized)
+				if (f.GetValue(c) != null || f.IsDefined(typeof(NonSerializedAttribute), false))
 				{
 					continue;
 				}
@@ -369,9 +368,8 @@ namespace UnityEngine
 		private Transform _parent;
 		internal readonly List<Transform> children = new List<Transform>();
 
-		public Vector3 localPosition;
-		public Quaternion localRotation = Quaternion.identity;
-		public Vector3 localScale = Vector3.one;
+		internal Vector3 localPosition;
+		internal Quaternion localRotation = Quaternion.identity;
 
 		/// <summary>Keeps the world position, as Unity's parent setter does.</summary>
 		public Transform parent
@@ -423,12 +421,8 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return _parent == null ? localPosition : _parent.position + _parent.rotation * Vector3.Scale(_parent.localScale, localPosition); }
-			set
-			{
-				Vector3 local = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * (value - _parent.position);
-				localPosition = _parent == null ? local : new Vector3(local.x / _parent.localScale.x, local.y / _parent.localScale.y, local.z / _parent.localScale.z);
-			}
+			get { return _parent == null ? localPosition : _parent.position + _parent.rotation * localPosition; }
+			set { localPosition = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * (value - _parent.position); }
 		}
 
 		public Quaternion rotation
@@ -436,8 +430,6 @@ namespace UnityEngine
 			get { return _parent == null ? localRotation : _parent.rotation * localRotation; }
 			set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
 		}
-
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public void Rotate(Vector3 axis, float angle)
 		{
@@ -457,31 +449,6 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		private bool _enabled = true;
-
-		public bool enabled
-		{
-			get { return _enabled; }
-			set
-			{
-				if (_enabled == value)
-				{
-					return;
-				}
-				_enabled = value;
-				if (awoken && gameObject.activeInHierarchy)
-				{
-					if (value)
-					{
-						Host.Enable(this);
-					}
-					else
-					{
-						Host.Disable(this);
-					}
-				}
-			}
-		}
 	}
 
 	public sealed class Coroutine
@@ -491,22 +458,12 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		/// <summary>Runs to the first yield at once; each `yield return` resumes it a frame later.</summary>
-		public Coroutine StartCoroutine(IEnumerator routine)
-		{
-			return StartCoroutine(null, routine);
-		}
-
 		public Coroutine StartCoroutine(string methodName)
 		{
-			MethodInfo method = Host.FindMethod(GetType(), methodName, 0);
-			return StartCoroutine(methodName, (IEnumerator)method.Invoke(this, null));
-		}
-
-		private Coroutine StartCoroutine(string name, IEnumerator routine)
-		{
+			IEnumerator routine = (IEnumerator)Host.FindMethod(GetType(), methodName, 0).Invoke(this, null);
 			if (routine.MoveNext())
 			{
-				routines.Add(new Routine { Name = name, Enumerator = routine, Frame = Time.frameCount });
+				routines.Add(new Routine { Name = methodName, Enumerator = routine, Frame = Time.frameCount });
 			}
 			return new Coroutine();
 		}

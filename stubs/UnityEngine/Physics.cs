@@ -14,7 +14,6 @@ namespace UnityEngine
 		private bool _isKinematic;
 
 		public float mass = 1;
-		public bool useGravity = true;
 
 		/// <summary>A kinematic body has zero velocity.</summary>
 		public Vector3 velocity
@@ -42,33 +41,27 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		public bool enabled = true;
 
-		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
+		internal Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 
 		internal virtual Vector3 Extents { get { return Vector3.zero; } }
-		internal virtual Vector3 Center { get { return Vector3.zero; } }
 
-		internal Vector3 Min(Vector3 offset) { return transform.position + Center + offset - Extents; }
-		internal Vector3 Max(Vector3 offset) { return transform.position + Center + offset + Extents; }
+		internal Vector3 Min(Vector3 offset) { return transform.position + offset - Extents; }
+		internal Vector3 Max(Vector3 offset) { return transform.position + offset + Extents; }
 	}
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
 		internal override Vector3 Extents { get { return size / 2; } }
-		internal override Vector3 Center { get { return center; } }
 	}
 
 	public class SphereCollider : Collider
 	{
-		public Vector3 center;
 		public float radius = 0.5f;
 
 		internal override Vector3 Extents { get { return new Vector3(radius, radius, radius); } }
-		internal override Vector3 Center { get { return center; } }
 	}
 
 	public class CharacterController : Collider
@@ -92,8 +85,6 @@ namespace UnityEngine
 		public Vector3 relativeVelocity;
 
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	internal static class Physics
@@ -128,19 +119,16 @@ namespace UnityEngine
 		internal static void Step(float dt)
 		{
 			List<Component> components = Host.ActiveObjects().SelectMany(go => go.components).ToList();
-			List<Collider> colliders = components.OfType<Collider>().Where(c => c.enabled).ToList();
-			Dictionary<Tuple<Collider, Collider>, Vector3> hits = new Dictionary<Tuple<Collider, Collider>, Vector3>();
+			List<Collider> colliders = components.OfType<Collider>().ToList();
+			HashSet<Tuple<Collider, Collider>> hits = new HashSet<Tuple<Collider, Collider>>();
 			HashSet<Tuple<Collider, Collider>> triggers = new HashSet<Tuple<Collider, Collider>>();
 			HashSet<Tuple<Collider, Collider>> touched = new HashSet<Tuple<Collider, Collider>>();
 
 			foreach (Rigidbody body in components.OfType<Rigidbody>().Where(b => !b.isKinematic))
 			{
-				if (body.useGravity)
-				{
-					body.velocity += Gravity * dt;
-				}
+				body.velocity += Gravity * dt;
 				Collider own = body.GetComponent<Collider>();
-				if (own == null || !own.enabled)
+				if (own == null)
 				{
 					body.transform.position += body.velocity * dt;
 					continue;
@@ -189,7 +177,7 @@ namespace UnityEngine
 				}
 			}
 
-			HashSet<Tuple<Collider, Collider>> contacts = new HashSet<Tuple<Collider, Collider>>(hits.Keys);
+			HashSet<Tuple<Collider, Collider>> contacts = new HashSet<Tuple<Collider, Collider>>(hits);
 			foreach (Tuple<Collider, Collider> pair in _contacts.Where(p => !contacts.Contains(p) && Alive(p) && Overlap(p.Item1, Vector3.zero, p.Item2, TouchGap)))
 			{
 				contacts.Add(pair);
@@ -215,7 +203,7 @@ namespace UnityEngine
 		/// on what it rests on, sliding is damped. Returns whether the mover goes on this step: not
 		/// when a collision script set its velocity.
 		/// </summary>
-		private static bool Contact(Rigidbody body, Collider own, Collider hit, Vector3 from, Vector3 to, Dictionary<Tuple<Collider, Collider>, Vector3> hits, HashSet<Tuple<Collider, Collider>> touched)
+		private static bool Contact(Rigidbody body, Collider own, Collider hit, Vector3 from, Vector3 to, HashSet<Tuple<Collider, Collider>> hits, HashSet<Tuple<Collider, Collider>> touched)
 		{
 			Rigidbody struck = hit.attachedRigidbody;
 			Vector3 before = body.velocity;
@@ -247,7 +235,7 @@ namespace UnityEngine
 			}
 			body.velocity = after;
 			Tuple<Collider, Collider> pair = Pair(own, hit);
-			hits[pair] = relative;
+			hits.Add(pair);
 			if (!_contacts.Contains(pair) && touched.Add(pair))
 			{
 				SendCollision(own, hit, relative);

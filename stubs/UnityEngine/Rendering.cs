@@ -11,9 +11,9 @@ namespace UnityEngine
 		private readonly Dictionary<string, Vector2> _offsets = new Dictionary<string, Vector2>();
 		private readonly Dictionary<string, float> _floats = new Dictionary<string, float>();
 
-		public Material() { }
+		internal Material() { }
 
-		public Material(Material source)
+		internal Material(Material source)
 		{
 			_offsets = new Dictionary<string, Vector2>(source._offsets);
 			_floats = new Dictionary<string, float>(source._floats);
@@ -27,7 +27,7 @@ namespace UnityEngine
 
 		public void SetTextureOffset(string propertyName, Vector2 offset) { _offsets[propertyName] = offset; }
 
-		public Vector2 GetTextureOffset(string propertyName)
+		internal Vector2 GetTextureOffset(string propertyName)
 		{
 			Vector2 offset;
 			return _offsets.TryGetValue(propertyName, out offset) ? offset : new Vector2(0, 0);
@@ -63,19 +63,13 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public int width;
-		public int height;
 	}
 
+	/// <summary>Holds no pixels: nothing is drawn.</summary>
 	public class RenderTexture : Texture
 	{
-		public int depth;
-
 		public RenderTexture(int width, int height, int depth)
 		{
-			this.width = width;
-			this.height = height;
-			this.depth = depth;
 		}
 	}
 
@@ -84,7 +78,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
+		internal float fieldOfView = 60;
 		public DepthTextureMode depthTextureMode;
 		public RenderTexture targetTexture;
 
@@ -173,11 +167,9 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public bool enableEmission = true;
-		[NonSerialized] public bool isPlaying;
 
 		public void Play()
 		{
-			isPlaying = true;
 		}
 	}
 }
