@@ -30,11 +30,11 @@ public class BreakGlassTests
 			shards[i].SetActive(false);
 		}
 		GameObject breaker = new GameObject("Breaker", typeof(Rigidbody), typeof(SphereCollider), typeof(GlassBreaker));
-		breaker.transform.position = new Vector3(-0.6f, 0, 0);
+		breaker.transform.position = new Vector3(-0.36f, 0, 0);
 		((SphereCollider)breaker.collider).radius = 0.25f;
 		Rigidbody rb = breaker.rigidbody;
 		rb.mass = mass;
-		rb.velocity = new Vector3(speed, 0, 0);
+		rb.velocity = new Vector3(speed, 9.81f * 0.02f, 0); // what gravity takes in the first step, in which the pane is struck level at speed
 
 		for (int i = 0; i < 100 && rb.velocity.x == speed; i++)
 		{
