@@ -177,12 +177,8 @@ namespace UnityEngine
 				}
 			}
 
-			HashSet<Tuple<Collider, Collider>> contacts = new HashSet<Tuple<Collider, Collider>>(hits);
-			foreach (Tuple<Collider, Collider> pair in _contacts.Where(p => !contacts.Contains(p) && Alive(p) && Overlap(p.Item1, Vector3.zero, p.Item2, TouchGap)))
-			{
-				contacts.Add(pair);
-			}
-			_contacts = contacts;
+			hits.UnionWith(_contacts.Where(p => Alive(p) && Overlap(p.Item1, Vector3.zero, p.Item2, TouchGap)));
+			_contacts = hits;
 
 			HashSet<Tuple<Collider, Collider>> previous = _triggers;
 			_triggers = triggers;
