@@ -35,7 +35,7 @@ public class WindowsController : MonoBehaviour
         ShowWindow("/Main");
 	}
 
-	public void InitWindowsRecoursive(Transform tr)
+	public void InitWindowsRecoursive(Transform tr, string path = null)
 	{
 		ViewController parentView = tr.GetComponent<ViewController>();
 	    for (int i = 0; i < tr.childCount; i++)
@@ -47,14 +47,15 @@ public class WindowsController : MonoBehaviour
             {
                 childView.Manager = this;
                 // Appends to any WindowPath already set, so running this twice doubles the path. A
-                // child under "Main" gets "/Main/" plus its own name.
-                childView.WindowPath += (parentView != null ? parentView.WindowPath : string.Empty) + "/" + child.name;
+                // child under "Main" gets "/Main/" plus its own name; under a plain container, the
+                // names on the way down.
+                childView.WindowPath += (parentView != null ? parentView.WindowPath : path) + "/" + child.name;
                 childView.OnWindowInit();
             }
 
 	        // Recurses into every child, including ones without a ViewController, so nested
 	        // windows get paths through plain containers.
-	        InitWindowsRecoursive(child);
+	        InitWindowsRecoursive(child, path + "/" + child.name);
 	    }
 	}
 
@@ -75,8 +76,9 @@ public class WindowsController : MonoBehaviour
 	}
 
     /// <summary>
-    /// Consumes the route list in place. Siblings that don't match are hidden along with their
-    /// whole subtree, so only one branch stays visible per level.
+    /// Hands the rest of the route to the matched child, so later siblings are still matched against
+    /// this level's segment. Siblings that don't match are hidden along with their whole subtree, so
+    /// only one branch stays visible per level.
     /// </summary>
     public void ShowWindowRecoursive(List<string> path, Transform tr, object parameter)
 	{
@@ -101,18 +103,17 @@ public class WindowsController : MonoBehaviour
 
 		                childView.OnWindowShow();
 		            }						
-		            path.RemoveAt(0);
-		            ShowWindowRecoursive(path, child, parameter);						
+		            ShowWindowRecoursive(path.GetRange(1, path.Count - 1), child, parameter);
 		        }
 		        else
 		        {
-                    // Only the final window receives the parameter; hidden windows have theirs
-                    // cleared.
-                    childView.Parameter = parameter;
 					ActiveWindowObject = childView;
 
 		            if (childView != null)
 		            {
+		                // Only the final window receives the parameter; hidden windows have theirs
+		                // cleared.
+		                childView.Parameter = parameter;
 		                childView.gameObject.SetActive(true);
 
 		                if (childView.WindowGameObject != null)
@@ -123,7 +124,7 @@ public class WindowsController : MonoBehaviour
 		                childView.OnWindowShow();
 		            }
 
-		            if (OnWindowChangedEvent != null)
+		            if (OnWindowChangedEvent != null && childView != null)
 		            {
 		                OnWindowChangedEvent(childView.WindowPath);
 		            }

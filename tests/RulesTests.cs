@@ -63,16 +63,19 @@ public class RulesTests : TempFolders
 	}
 
 	[Fact]
-	public void WindowsGetNestedPathsShowOneRouteAndPassTheParameterToItsEnd()
+	public void WindowsGetNestedPathsThroughContainersShowOneRouteAndPassTheParameterToItsEnd()
 	{
 		Host.Reset();
 		GameObject root = new GameObject("UI");
 		root.SetActive(false);
 		ViewController a = Window("A", root), b = Window("B", a.gameObject), c = Window("C", a.gameObject), d = Window("D", root);
+		GameObject box = new GameObject("Box");
+		box.transform.parent = root.transform;
+		ViewController e = Window("E", box);
 		WindowsController windows = root.AddComponent<WindowsController>();
 		root.SetActive(true);
 		Host.Step();
-		Assert.Equal(new[] { "/A", "/A/B", "/A/C", "/D" }, new[] { a, b, c, d }.Select(v => v.WindowPath));
+		Assert.Equal(new[] { "/A", "/A/B", "/A/C", "/D", "/Box/E" }, new[] { a, b, c, d, e }.Select(v => v.WindowPath));
 
 		windows.ShowWindow("/D", 3);
 		Assert.Equal(3, d.Parameter);
@@ -80,6 +83,14 @@ public class RulesTests : TempFolders
 		Assert.Equal(new[] { true, true, false, false }, new[] { a, b, c, d }.Select(Active));
 		Assert.Equal(new object[] { null, 5, null, null }, new[] { a, b, c, d }.Select(v => v.Parameter));
 		Assert.Same(b, windows.ActiveWindowObject);
+
+		string shown = null;
+		windows.OnWindowChangedEvent += path => shown = path;
+		windows.ShowWindow("/Box/E");
+		Assert.Equal(("/Box/E", true), (shown, Active(e)));
+		windows.ShowWindow("/Box", 1);
+		Assert.Equal("/Box/E", shown);
+		Assert.Null(windows.ActiveWindowObject);
 	}
 
 	[Fact]
