@@ -99,6 +99,8 @@ public class StatisticsController : MonoBehaviour
             get { return _hitedElements; }
             set
             {
+                _hitedElements = value;
+
                 if (_hitedElements > 5000 && !HitedElementsAchievementReported)
                 {
                     GameController.Instance.ReportAchievement(Achievement.HitedElements);
@@ -107,8 +109,6 @@ public class StatisticsController : MonoBehaviour
                     // quit event follows.
                     StatisticsController.Instance.Save();
                 }
-
-                _hitedElements = value;
             }
         }
 
@@ -117,14 +117,14 @@ public class StatisticsController : MonoBehaviour
             get { return _smashedCrystals; }
             set
             {
+                _smashedCrystals = value;
+
                 if (_smashedCrystals >= 500 && !SmashedCrystalsAchievementReported)
                 {
                     GameController.Instance.ReportAchievement(Achievement.SmashedCrystals);
                     SmashedCrystalsAchievementReported = true;
                     StatisticsController.Instance.Save();
                 }
-
-                _smashedCrystals = value;
             }
         }
 
@@ -133,14 +133,14 @@ public class StatisticsController : MonoBehaviour
             get { return _recordBeated; }
             set
             {
+                _recordBeated = value;
+
                 if (_recordBeated >= 20 && !RecordBeatedAchievementReported)
                 {
                     GameController.Instance.ReportAchievement(Achievement.RecordBeated);
                     RecordBeatedAchievementReported = true;
                     StatisticsController.Instance.Save();
                 }
-
-                _recordBeated = value;
             }
         }
     }

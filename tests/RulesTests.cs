@@ -155,12 +155,11 @@ public class RulesTests : TempFolders
 		FieldInfo reported = typeof(Stats).GetField(counter + "AchievementReported");
 
 		value.SetValue(data, below);
-		value.SetValue(data, below + 1);
 		Assert.Empty(unlocked);
-		value.SetValue(data, below + 2);
+		value.SetValue(data, below + 1);
 		Assert.Equal(new[] { "YOUR_ACHIEVEMENT_ID_" + achievement }, unlocked);
 		unlocked.Clear();
-		value.SetValue(data, below + 3);
+		value.SetValue(data, below + 2);
 		Assert.Empty(unlocked);
 
 		Play.Start(saves);
