@@ -28,6 +28,8 @@ public class UIWinViewController : ViewController
 
     public UILabel NewRecordLabel;
 
+    private IEnumerator _countScores;
+
     public override void OnWindowInit()
     {
         MainButton.onClick.Add(new EventDelegate(this, "OnMainButtonClick"));
@@ -47,8 +49,8 @@ public class UIWinViewController : ViewController
         NextChapterButton.gameObject.SetActive(false);
         SoundController.Instance.PlaySound("GUI_Win", false);
 
-        // Started by name so that OnDisable can stop it with StopCoroutine by the same name.
-        StartCoroutine("ProcessCountScores");
+        // Kept so that Main and Restart can finish the count at once.
+        StartCoroutine(_countScores = ProcessCountScores());
 
         base.OnWindowShow();
     }
@@ -229,8 +231,7 @@ public class UIWinViewController : ViewController
             StatisticsController.Instance.Save();           
         }
 
-        // Stage progress is saved only after the count finishes, so closing the window mid-count
-        // skips this save.
+        // Stage progress is saved once the count finishes; Main and Restart finish it at once.
         ChapterController.Instance.Save();
 
         // 29 is the last stage index in a chapter, so Next is shown only before it.
@@ -260,12 +261,14 @@ public class UIWinViewController : ViewController
 
     public void OnMainButtonClick()
     {
+        while (_countScores.MoveNext()) { }
         GameController.Instance.MainMenu();
         SoundController.Instance.PlaySound("GUI_Back", false);
     }
 
     public void OnRestartButtonClick()
     {
+        while (_countScores.MoveNext()) { }
         GameController.Instance.Restart();
         SoundController.Instance.PlaySound("GUI_Button", false);
     }
@@ -283,11 +286,11 @@ public class UIWinViewController : ViewController
     }
 
     /// <summary>
-    /// Stops counting when the window is hidden; the save and reports at the end of the count then
-    /// do not run.
+    /// Stops counting when the window is hidden; Main and Restart have finished it by then, so the
+    /// save and reports at the end of the count have run.
     /// </summary>
     private void OnDisable()
     {
-        StopCoroutine("ProcessCountScores");
+        StopAllCoroutines();
     }
 }

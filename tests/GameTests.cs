@@ -213,7 +213,7 @@ public class GameTests : TempFolders
 	}
 
 	[Fact]
-	public void BeatingARecordShowsItAndReportsTheTotalToTheLeaderboard()
+	public void BeatingARecordShowsItAndReportsTheTotalToTheLeaderboardAndLeavingMidCountKeepsTheWin()
 	{
 		Play.Start();
 		Stage(0);
@@ -234,5 +234,13 @@ public class GameTests : TempFolders
 		Leaderboard board = GameCenterController.Adapter.Leaderboards["crystalhit.leaderboard.1"];
 		Assert.Equal("YOUR_LEADERBOARD_ID_1", board.Title);
 		Assert.Contains(board.LeaderboardScores, s => s.Value == ChapterController.Instance.TotalScore && s.Category == "crystalhit.leaderboard.1");
+
+		Play.Click("NextButton");
+		foreach (Element c in Game.CurrentFigure.Crystals)
+			Hit(c);
+		Until(() => Window == "/Win");
+		Assert.False(win.NextButton.gameObject.activeSelf);
+		Play.Click("MainButton");
+		Assert.Equal(2, ChapterController.Instance.Chapters[0].Stages.Count);
 	}
 }

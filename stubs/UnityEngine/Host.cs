@@ -12,7 +12,6 @@ namespace UnityEngine
 {
 	internal class Routine
 	{
-		public string Name;
 		public IEnumerator Enumerator;
 		public int Frame;
 	}

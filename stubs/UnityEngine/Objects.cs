@@ -458,19 +458,18 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		/// <summary>Runs to the first yield at once; each `yield return` resumes it a frame later.</summary>
-		public Coroutine StartCoroutine(string methodName)
+		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			IEnumerator routine = (IEnumerator)Host.FindMethod(GetType(), methodName, 0).Invoke(this, null);
 			if (routine.MoveNext())
 			{
-				routines.Add(new Routine { Name = methodName, Enumerator = routine, Frame = Time.frameCount });
+				routines.Add(new Routine { Enumerator = routine, Frame = Time.frameCount });
 			}
 			return new Coroutine();
 		}
 
-		public void StopCoroutine(string methodName)
+		public void StopAllCoroutines()
 		{
-			routines.RemoveAll(r => r.Name == methodName);
+			routines.Clear();
 		}
 	}
 }
