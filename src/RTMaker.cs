@@ -6,6 +6,7 @@ public class RTMaker : MonoBehaviour
 
 	private void OnRenderImage (RenderTexture src, RenderTexture dest)
 	{
-		rt = src;
+		Graphics.Blit(src, dest);
+		rt = dest;
 	}
 }

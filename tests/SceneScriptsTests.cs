@@ -1,6 +1,7 @@
 // The small scene scripts, each in a stepped scene of its own.
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -158,7 +159,7 @@ public class SceneScriptsTests
 	}
 
 	[Fact]
-	public void ScreenshotTakesScaledTextureAndPreloaderSetsAlpha()
+	public void ScreenshotTakesTheCameraPictureAndPreloaderSetsAlpha()
 	{
 		Host.Reset();
 		GameObject shooter = Obj("Shot", Vector3.zero, typeof(Camera), typeof(ScreenshotMaster), typeof(RTMaker));
@@ -166,6 +167,7 @@ public class SceneScriptsTests
 		RenderTexture rt = shooter.GetComponent<ScreenshotMaster>().Take(target);
 		Assert.NotNull(rt);
 		Assert.Same(rt, shooter.GetComponent<RTMaker>().rt);
+		Assert.True((bool)typeof(RenderTexture).GetField("drawn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(rt));
 		Assert.Null(shooter.camera.targetTexture);
 		Assert.Null(shooter.GetComponent<ScreenshotMaster>().Take(null));
 

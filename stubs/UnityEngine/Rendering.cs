@@ -65,11 +65,25 @@ namespace UnityEngine
 	{
 	}
 
-	/// <summary>Holds no pixels: nothing is drawn.</summary>
+	/// <summary>Holds no pixels: nothing is drawn; drawn tells whether a camera's picture is in it.</summary>
 	public class RenderTexture : Texture
 	{
+		internal bool drawn;
+
 		public RenderTexture(int width, int height, int depth)
 		{
+		}
+	}
+
+	public static class Graphics
+	{
+		/// <summary>Copies the source's picture into the destination; a null destination is the screen.</summary>
+		public static void Blit(Texture source, RenderTexture dest)
+		{
+			if (dest != null)
+			{
+				dest.drawn = source is RenderTexture picture && picture.drawn;
+			}
 		}
 	}
 
@@ -117,11 +131,15 @@ namespace UnityEngine
 			transform.rotation = other.transform.rotation;
 		}
 
-		/// <summary>Renders nothing; the camera object's scripts get OnRenderImage(source, destination).</summary>
+		/// <summary>
+		/// Draws into a temporary texture; the camera object's scripts get OnRenderImage(source,
+		/// destination) and the temporary is released after it.
+		/// </summary>
 		public void Render()
 		{
-			RenderTexture source = targetTexture ?? new RenderTexture(Screen.width, Screen.height, 24);
+			RenderTexture source = new RenderTexture(Screen.width, Screen.height, 24) { drawn = true };
 			Host.SendToObject(gameObject, "OnRenderImage", source, targetTexture);
+			source.drawn = false;
 		}
 	}
 
