@@ -39,8 +39,9 @@ public class SoundController : MonoBehaviour
                     sound.transform.parent = transform;
                     // Lowers pitch by up to 0.1 so repeated sounds vary.
                     sound.GetComponent<AudioSource>().pitch += Random.Range(-0.1f, 0f);
-                    // Destroyed once the clip ends; the clip must be set.
-                    Destroy(sound, sound.GetComponent<AudioSource>().clip.length);
+                    // Destroyed once the clip ends, which takes longer at a lower pitch; the clip must
+                    // be set.
+                    Destroy(sound, sound.GetComponent<AudioSource>().clip.length / sound.GetComponent<AudioSource>().pitch);
                     InstantiatedAudioSourceTime = Time.time;
                     break;
                 }

@@ -67,7 +67,7 @@ public class TestShoot : MonoBehaviour
 			_flag = false;
 		}
 
-		if (Input.GetMouseButtonDown(0)) 
+		if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && !_shotSet)
 		{
 			Shoot(Input.mousePosition);
 		}
