@@ -23,6 +23,8 @@ public class LibraryTests : TempFolders
 		{
 			Tween.Function f = m.CreateDelegate<Tween.Function>();
 			Assert.Equal((m.Name, 0f, 1f), (m.Name, MathF.Round(f(0), 3), MathF.Round(f(1), 3)));
+			if (m.Name.EndsWith("InOut"))
+				Assert.Equal((m.Name, 0.5f, 0.5f), (m.Name, MathF.Round(f(0.49999f), 2), MathF.Round(f(0.5f), 2)));
 		});
 	}
 

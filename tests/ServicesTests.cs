@@ -55,12 +55,15 @@ public class ServicesTests : TempFolders
 	}
 
 	[Fact]
-	public void PlayGamesSignsInAtStartAndUnlocksNothingSignedOut()
+	public void PlayGamesSignsInAtStartScoresTheNamedBoardAndUnlocksNothingSignedOut()
 	{
 		PlayGames("signedIn", false);
 		Play.Start();
 		PlayGameServicesAdapter adapter = GameCenterController.Adapter;
 		Assert.True(adapter.IsAuthenticated);
+		GameController.Instance.ReportScore(2, 4242);
+		adapter.GetLeaderboards(new[] { "YOUR_LEADERBOARD_ID_2" });
+		Assert.Contains(adapter.Leaderboards["crystalhit.leaderboard.2"].LeaderboardScores, s => s.Value == 4242);
 
 		List<string> unlocked = (List<string>)PlayGames("achievements");
 		unlocked.Clear();
