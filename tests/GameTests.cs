@@ -40,7 +40,7 @@ public class GameTests : TempFolders
 	static void Sky(int shots)
 	{
 		for (int i = 0; i < shots; i++)
-			Play.Tap(new Vector3(i % 2 * 1280, 720, 0));
+			Play.Tap(new Vector3(i % 2 * Screen.width, Screen.height, 0));
 	}
 
 	/// <summary>Breaks the crystals left, then waits for the Win window to finish counting.</summary>
@@ -151,7 +151,7 @@ public class GameTests : TempFolders
 		ChapterController.Instance.Chapters[0].Stages.Add(new ChapterController.Stage());
 		Stage(1);
 		Hit(Game.CurrentFigure.Crystals[0]);
-		Host.Step(100); // past the shot's slow-mo, which overrides the pause's time scale (reported)
+		Host.Step(100); // past the shot's slow-mo, which overrides the pause's time scale
 		Play.Click("PauseButton");
 		UIPauseViewController pause = View<UIPauseViewController>();
 		Assert.Equal(("/Pause", 0f), (Window, Time.timeScale));

@@ -142,9 +142,9 @@ public class RulesTests : TempFolders
 	}
 
 	[Theory]
-	[InlineData(nameof(Stats.HitedElements), 5000, 1)]
-	[InlineData(nameof(Stats.SmashedCrystals), 499, 2)]
-	[InlineData(nameof(Stats.RecordBeated), 19, 4)]
+	[InlineData(nameof(Stats.HitedElements), 5000, Achievement.HitedElements)]
+	[InlineData(nameof(Stats.SmashedCrystals), 499, Achievement.SmashedCrystals)]
+	[InlineData(nameof(Stats.RecordBeated), 19, Achievement.RecordBeated)]
 	public void EachCounterReportsItsAchievementOncePastItsThreshold(string counter, int below, int achievement)
 	{
 		string saves = Play.Start();
